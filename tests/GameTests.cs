@@ -10,6 +10,7 @@ public class GameTests
     {
         var player = new Player();
         player.Handle("comander.LoadScenes MENUCLIENT");
+        MenuClient.levelprogressmin = 0; // Start does not reset the bar
         return player;
     }
 
@@ -55,26 +56,29 @@ public class GameTests
     }
 
     [Fact]
-    public void Header_ShowsCoinsAndLevel_AndAMatchOf100XpLevelsUp()
+    public void Header_ShowsCoinsAndLevel_AndAMatchOf109XpLevelsUpKeeping9()
     {
         var player = Client();
         Assert.Equal(new[] { "0", "0", "1", "0 / 100" }, new[] { "rptext", "iptext", "levelminimalist", "levelXPtxt" }.Select(n => Text(player, n)));
 
-        Match(player, "PLAY.StartPlayIA", 330, 17);
+        Match(player, "PLAY.StartPlayIA", 360, 17);
 
         Assert.Equal("100", Text(player, "iptext"));
         Assert.Equal("2", Text(player, "levelminimalist"));
-        Assert.Equal("0 / 200", Text(player, "levelXPtxt"));
-        Assert.Equal(0, player.objects["levelprogress"].GetComponent<Image>().fillAmount);
+        Assert.Equal("9 / 200", Text(player, "levelXPtxt"));
+        Assert.Equal(9 / 200f, player.objects["levelprogress"].GetComponent<Image>().fillAmount);
         Assert.Equal(("46", "1731"), (Text(player, "farmpsecText"), Text(player, "goldpsecText")));
         Assert.InRange(calculoKDA.torrepgame, 0, 4);
         Assert.Equal(2, calculoKDA.killpgame);
         Assert.InRange(calculoKDA.deathpgame, 33, 35);
         Assert.InRange(calculoKDA.assistpgame, 5, 6);
+
+        Match(player, "PLAY.StartPlayIA", 40, 17);
+        Assert.Equal("22 / 200", Text(player, "levelxptext"));
     }
 
     [Fact]
-    public void Level_RisesAt100XpNotAt99_AndStopsAt30WithMax()
+    public void Level_RisesAtTheShownRequirementNotBelow_AndStopsAt30WithMax()
     {
         var player = Client();
         MenuClient.levelXP = 99;
@@ -83,11 +87,17 @@ public class GameTests
         MenuClient.levelXP = 100;
         player.Handle("wait 0.02");
         Assert.Equal("2", Text(player, "levelminimalist"));
+        MenuClient.levelXP = 199;
+        player.Handle("wait 0.02");
+        Assert.Equal("2", Text(player, "levelminimalist"));
+        MenuClient.levelXP = 200;
+        player.Handle("wait 0.02");
+        Assert.Equal("3", Text(player, "levelminimalist"));
 
         Menu(player).level = 29;
-        MenuClient.levelXP = 100;
+        MenuClient.levelXP = 300;
         player.Handle("wait 0.02");
-        MenuClient.levelXP = 100;
+        MenuClient.levelXP = 400;
         player.Handle("wait 0.02");
         Assert.Equal(30, Menu(player).level);
         Assert.Equal(" MAX", Text(player, "levelXPtxt"));

@@ -85,7 +85,7 @@ public class MenuClient : MonoBehaviour
         29){
             //Atualizar qdo ganhar xp
             levelXPtxt.text = levelXP.ToString() + " / " + levelUpForLevel.ToString();
-            if(levelXP >= 100 ){
+            if(levelXP >= levelUpForLevel ){
                 calculoKDA.farmpsec += 11;
                 calculoKDA.goldpsec += 331;
                 calculoKDA.torrepgame= Random.Range(0,5);
@@ -94,10 +94,11 @@ public class MenuClient : MonoBehaviour
                 calculoKDA.deathpgame-=Random.Range(0,3);
                 calculoKDA.assistpgame+=Random.Range(0,2);
 
-                levelprogressmin=0;
-                levelXP = 0;
+                levelprogressmin-=levelUpForLevel;
+                levelXP -= levelUpForLevel;
                 level+=1;
                 levelUpForLevel +=100;
+                levelprogressmax = levelUpForLevel;
 
                 levelminimalist.text = level.ToString();
                 leveltotal.text ="level: "+ level.ToString();

@@ -195,7 +195,7 @@ public class ScriptClickGa : MonoBehaviour
                 Debug.Log("Seu kda:"+ calculoKDA.kd.ToString()+
                 " e "+calculoKDA.ration.ToString()+"Ganhou por sorte em CLICK" +
                 ClickPoint.ToString()+ " de clicks");
-                levelxptext.text = MenuClient.levelXP.ToString()+" / 100";
+                levelxptext.text = MenuClient.levelXP.ToString()+" / "+MenuClient.levelUpForLevel.ToString();
 
                 click = 0;
                 ClickPoint = 0;
@@ -215,7 +215,7 @@ public class ScriptClickGa : MonoBehaviour
                     (calculoKDA.killpgame + (ClickPoint/30)).ToString()+" / "+
                     deathsave.ToString()+" / "+
                     assistsave.ToString();
-                    levelxptext.text = MenuClient.levelXP.ToString()+" / 100";
+                    levelxptext.text = MenuClient.levelXP.ToString()+" / "+MenuClient.levelUpForLevel.ToString();
 
                     click = 0;
                     ClickPoint = 0;
@@ -232,7 +232,7 @@ public class ScriptClickGa : MonoBehaviour
                     (calculoKDA.killpgame + (ClickPoint/10)).ToString()+" / "+
                      deathsave.ToString()+" / "+
                       assistsave.ToString();
-                    levelxptext.text = MenuClient.levelXP.ToString()+" / 100";
+                    levelxptext.text = MenuClient.levelXP.ToString()+" / "+MenuClient.levelUpForLevel.ToString();
 
                     click = 0;
                     ClickPoint = 0;
@@ -259,7 +259,7 @@ public class ScriptClickGa : MonoBehaviour
                 Debug.Log("Seu kda:"+ calculoKDA.kd.ToString()+
                 " e "+calculoKDA.ration.ToString()+"Ganhou por sorte em CLICK" +
                 ClickPoint.ToString()+ " de clicks");
-                levelxptext.text = MenuClient.levelXP.ToString()+" / 100";
+                levelxptext.text = MenuClient.levelXP.ToString()+" / "+MenuClient.levelUpForLevel.ToString();
 
                 click = 0;
                 ClickPoint = 0;
@@ -279,7 +279,7 @@ public class ScriptClickGa : MonoBehaviour
                     (calculoKDA.killpgame + (ClickPoint/35)).ToString()+" / "+
                      deathsave.ToString()+" / "+
                       assistsave.ToString();
-                    levelxptext.text = MenuClient.levelXP.ToString()+" / 100";
+                    levelxptext.text = MenuClient.levelXP.ToString()+" / "+MenuClient.levelUpForLevel.ToString();
 
                     click = 0;
                     ClickPoint = 0;
@@ -294,7 +294,7 @@ public class ScriptClickGa : MonoBehaviour
                     (calculoKDA.killpgame + (ClickPoint/40)).ToString()+" / "+
                      deathsave.ToString()+" / "+
                       assistsave.ToString();
-                    levelxptext.text = MenuClient.levelXP.ToString()+" / 100";
+                    levelxptext.text = MenuClient.levelXP.ToString()+" / "+MenuClient.levelUpForLevel.ToString();
 
                     click = 0;
                     ClickPoint = 0;
