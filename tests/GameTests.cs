@@ -81,18 +81,12 @@ public class GameTests
     public void Level_RisesAtTheShownRequirementNotBelow_AndStopsAt30WithMax()
     {
         var player = Client();
-        MenuClient.levelXP = 99;
-        player.Handle("wait 0.02");
-        Assert.Equal("1", Text(player, "levelminimalist"));
-        MenuClient.levelXP = 100;
-        player.Handle("wait 0.02");
-        Assert.Equal("2", Text(player, "levelminimalist"));
-        MenuClient.levelXP = 199;
-        player.Handle("wait 0.02");
-        Assert.Equal("2", Text(player, "levelminimalist"));
-        MenuClient.levelXP = 200;
-        player.Handle("wait 0.02");
-        Assert.Equal("3", Text(player, "levelminimalist"));
+        foreach (var (xp, level) in new[] { (99, "1"), (100, "2"), (199, "2"), (200, "3") })
+        {
+            MenuClient.levelXP = xp;
+            player.Handle("wait 0.02");
+            Assert.Equal(level, Text(player, "levelminimalist"));
+        }
 
         Menu(player).level = 29;
         MenuClient.levelXP = 300;
