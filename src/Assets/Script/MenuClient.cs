@@ -123,10 +123,9 @@ public class MenuClient : MonoBehaviour
         nickname = inputField.GetComponent<Text>().text;
 
         // Atribuindo o texto do InputField à variável playerNick
-        nicktexto.GetComponent<Text>().text = nickname;
-        nicktexto.text = (nickname).ToString();
-        nicktextoPAgePRofile.text = (nickname).ToString();
-        nickinresult.text = (nickname).ToString();
+        nicktexto.text = nickname;
+        nicktextoPAgePRofile.text = nickname;
+        nickinresult.text = nickname;
 
         nickchangeBG.SetActive(false);
     }
