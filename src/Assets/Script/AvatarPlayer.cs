@@ -37,7 +37,6 @@ public class AvatarPlayer : MonoBehaviour
             button01.image.sprite = newImage01;
             Debug.Log("icon: "+geralclient.iconset.ToString());
             geralclient.iconset = 1;
-            geralclient.iconset.ToString();
             Debug.Log(geralclient.iconset);
         }
         else
@@ -55,7 +54,6 @@ public class AvatarPlayer : MonoBehaviour
             iconsshow.gameObject.SetActive(!iconsshow.gameObject.activeInHierarchy);
             button02.image.sprite = newImage02;
             geralclient.iconset = 2;
-            geralclient.iconset.ToString();
         }
         else
         {
@@ -72,7 +70,6 @@ public class AvatarPlayer : MonoBehaviour
             iconsshow.gameObject.SetActive(!iconsshow.gameObject.activeInHierarchy);
             button03.image.sprite = newImage03;
             geralclient.iconset = 3;
-            geralclient.iconset.ToString();
         }
         else
         {
